@@ -1,0 +1,431 @@
+using LorroviaTool;
+using LorroviaMath;
+using System;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace QuanoRo.Motor
+{
+    public partial class MotorMovePanelXYZ : UserControl
+    {
+        private JMotorMgr m_motorMgr;
+        private JMotor m_motorX;
+        private JMotor m_motorY;
+        private JMotor m_motorZ;
+        static private double m_dLastStep = 1.0;
+
+        public MotorMovePanelXYZ()
+        {
+            InitializeComponent();
+        }
+
+        public JMotorMgr Mgr
+        {
+            set 
+            {
+                m_motorMgr = value;
+                if (m_motorMgr != null)
+                {
+                    JMotor motorX = m_motorMgr.GetMotorByID(0);
+                    JMotor motorY = m_motorMgr.GetMotorByID(1);
+                    JMotor motorZ = m_motorMgr.GetMotorByID(2);
+                    if (motorX != null)
+                    {
+                        motorX.m_DelegateCoorChanged += CoorChange;
+                    }
+                    if (motorY != null)
+                    {
+                        motorY.m_DelegateCoorChanged += CoorChange;
+                    }
+                    if (motorZ != null)
+                    {
+                        motorZ.m_DelegateCoorChanged += CoorChange;
+                    }
+                    UpdateMotor();
+                }
+            }
+            get
+            {
+                return m_motorMgr;
+            }
+        }
+
+        public JMotor MotorX
+        {
+            set 
+            {
+                if (m_motorMgr == null)
+                {
+                    m_motorX = value;
+                    if (m_motorX != null)
+                    {
+                        m_motorX.m_DelegateCoorChanged += CoorChange;
+                    }
+                }
+            }
+            get
+            {
+                if (m_motorMgr == null)
+                {
+                    return m_motorX;
+                }
+                else
+                {
+                    return m_motorMgr.GetMotorByID(0);
+                }
+            }
+        }
+
+        public JMotor MotorY
+        {
+            set
+            {
+                if (m_motorMgr == null)
+                {
+                    m_motorY = value;
+                    if (m_motorY != null)
+                    {
+                        m_motorY.m_DelegateCoorChanged += CoorChange;
+                    }
+                }
+            }
+            get
+            {
+                if (m_motorMgr == null)
+                {
+                    return m_motorY;
+                }
+                else
+                {
+                    return m_motorMgr.GetMotorByID(1);
+                }
+            }
+        }
+
+        public JMotor MotorZ
+        {
+            set
+            {
+                if (m_motorMgr == null)
+                {
+                    m_motorZ = value;
+                    if (m_motorZ != null)
+                    {
+                        m_motorZ.m_DelegateCoorChanged += CoorChange;
+                    }
+                }
+            }
+            get
+            {
+                if (m_motorMgr == null)
+                {
+                    return m_motorZ;
+                }
+                else
+                {
+                    return m_motorMgr.GetMotorByID(2);
+                }
+            }
+        }
+
+        public void CoorChange()
+        {
+            UpdateCoorX();
+            UpdateCoorY();
+            UpdateCoorZ();
+        }
+
+        public void UpdateMotor()
+        {
+            if (MotorX != null)
+            {
+                if (MotorX.EnableHome)
+                {
+                    buttonXDN.Enabled = MotorX.AlreadyGoHome;
+                    buttonXUP.Enabled = MotorX.AlreadyGoHome;
+                }
+                else
+                {
+                    buttonXDN.Enabled = true;
+                    buttonXUP.Enabled = true;
+                }
+            }
+
+            if (MotorY != null)
+            {
+                if (MotorY.EnableHome)
+                {
+                    buttonYDN.Enabled = MotorY.AlreadyGoHome;
+                    buttonYUP.Enabled = MotorY.AlreadyGoHome;
+                }
+                else
+                {
+                    buttonYDN.Enabled = true;
+                    buttonYUP.Enabled = true;
+                }
+            }
+
+            if (MotorZ != null)
+            {
+                if (MotorZ.EnableHome)
+                {
+                    buttonZDN.Enabled = MotorZ.AlreadyGoHome;
+                    buttonZUP.Enabled = MotorZ.AlreadyGoHome;
+                    buttonHomeZ.Visible = true;
+                    buttonMoveToHomeZ.Visible = true;
+                }
+                else
+                {
+                    buttonZDN.Enabled = true;
+                    buttonZUP.Enabled = true;
+                    buttonHomeZ.Visible = false;
+                    buttonMoveToHomeZ.Visible = false;
+                }
+            }
+
+            if ((MotorX != null && MotorX.EnableHome) || (MotorY != null && MotorY.EnableHome))
+            {// has home function
+                buttonHomeXY.Visible = true;
+                buttonMoveToHomeXY.Visible = true;
+            }
+            else
+            {
+                buttonHomeXY.Visible = false;
+                buttonMoveToHomeXY.Visible = false;
+            }
+
+            UpdateCoorX();
+            UpdateCoorY();
+            UpdateCoorZ();
+        }
+
+        private delegate void SetTextCallback();
+        private void UpdateCoorX()
+        {
+            if (this.InvokeRequired)
+            {
+                SetTextCallback d = new SetTextCallback(UpdateCoorX);
+                this.Invoke(d, new object[] { });
+            }
+            else
+            {
+                if (MotorX != null)
+                {
+                    textBox1.Text = JUnitStr.Str(MotorX.Coor);
+                }
+            }
+        }
+
+        private void UpdateCoorY()
+        {
+            if (this.InvokeRequired)
+            {
+                SetTextCallback d = new SetTextCallback(UpdateCoorY);
+                this.Invoke(d, new object[] { });
+            }
+            else
+            {
+                if (MotorY != null)
+                {
+                    textBox2.Text = JUnitStr.Str(MotorY.Coor);
+                }
+            }
+        }
+
+        private void UpdateCoorZ()
+        {
+            if (this.InvokeRequired)
+            {
+                SetTextCallback d = new SetTextCallback(UpdateCoorZ);
+                this.Invoke(d, new object[] { });
+            }
+            else
+            {
+                if (MotorZ != null)
+                {
+                    textBox3.Text = JUnitStr.Str(MotorZ.Coor);
+                }
+            }
+        }
+
+        private void UpdateCoorXY()
+        {
+            if (m_motorMgr.IsMotorXYCanMoveTogether())
+            {
+                textBox1.Text = JUnitStr.Str(MotorX.Coor);
+                textBox2.Text = JUnitStr.Str(MotorY.Coor);
+            }
+        }
+
+        public void buttonPageDown()
+        {
+            double d = GetCurStep();
+            double[] a = new double[] { 100, 50, 10, 5, 1, 0.5, 0.1, 0.05, 0.01, 0.005, 0.001 };
+
+            for (int i = 0; i < a.Length; ++i)
+            {
+                if (d > a[i])
+                {
+                    d = a[i];
+                    break;
+                }
+                else
+                {
+                    if (i == a.Length - 1)
+                    {
+                        d = a[a.Length - 1];
+                    }
+                }
+            }
+
+            cqLabelTextBox1.EditText = d.ToString();
+        }
+
+        public void buttonPageUp()
+        {
+            double d = GetCurStep();
+            double[] a = new double[] { 100, 50, 10, 5, 1, 0.5, 0.1, 0.05, 0.01, 0.005, 0.001 };
+
+            for (int i = a.Length - 1; i >= 0; --i)
+            {
+                if (d < a[i])
+                {
+                    d = a[i];
+                    break;
+                }
+                else
+                {
+                    if (i == 0)
+                    {
+                        d = a[0];
+                    }
+                }
+            }
+
+            cqLabelTextBox1.EditText = d.ToString();
+        }
+
+        double GetCurStep()
+        {
+            return m_dLastStep = (double)cqLabelTextBox1.ValueDouble;
+        }
+
+        private void MotorMovePanelXYZ_Load(object sender, EventArgs e)
+        {
+            cqLabelTextBox1.TitleText = JLangFile.Str("MOVESTEP", "Move Step");
+            buttonHomeXY.Text = JLangFile.Str("HOME", "Home") + " XY";
+            buttonHomeZ.Text = JLangFile.Str("HOME", "Home") + " Z";
+            buttonMoveToHomeXY.Text = JLangFile.Str("MOVETOHOME", "Go home") + " XY";
+            buttonMoveToHomeZ.Text = JLangFile.Str("MOVETOHOME", "Go home") + " Z";
+            cqLabelTextBox1.UnitText = JUnitStr.StrUnitLen;
+            cqLabelTextBox1.SetValue(m_dLastStep);
+            UpdateMotor();
+        }
+
+        private void buttonHomeXY_Click(object sender, EventArgs e)
+        {
+            if (m_motorMgr == null) return;
+            m_motorMgr.GoHomeXY(true, true);
+            UpdateCoorXY();
+            UpdateMotor();
+        }
+
+        private void buttonHomeZ_Click(object sender, EventArgs e)
+        {
+            if (MotorZ != null)
+            {
+                if (MotorZ.EnableHome)
+                {
+                    MotorZ.GoHome(true, true);
+                    UpdateMotor();
+                }
+                UpdateCoorZ();
+            }
+        }
+
+        private void buttonMoveToHomeXY_Click(object sender, EventArgs e)
+        {
+            if (m_motorMgr == null) return;
+            m_motorMgr.GotoXY(0.0, 0.0, Math.Min(MotorX.MaxSpeed, MotorY.MaxSpeed), true);
+            UpdateCoorXY();
+        }
+
+        private void buttonMoveToHomeZ_Click(object sender, EventArgs e)
+        {
+            if (MotorZ != null)
+            {
+                if (MotorZ.EnableHome)
+                {
+                    if (!MotorZ.AlreadyGoHome) return;
+                }
+                MotorZ.GoPos(0.0, MotorZ.MaxSpeed, true);
+                UpdateCoorZ();
+            }
+        }
+
+        public void buttonXDN_Click(object sender, EventArgs e)
+        {
+            if (!buttonXDN.Enabled) return;
+            if (m_motorMgr != null)
+            {
+                m_motorMgr.GotoXY(MotorX.Coor - GetCurStep(), MotorY.Coor, MotorX.MaxSpeed, true);
+                UpdateCoorXY();
+            }
+        }
+
+        public void buttonXUP_Click(object sender, EventArgs e)
+        {
+            if (!buttonXUP.Enabled) return;
+            if (m_motorMgr != null)
+            {
+                m_motorMgr.GotoXY(MotorX.Coor + GetCurStep(), MotorY.Coor, MotorX.MaxSpeed, true);
+                UpdateCoorXY();
+            }
+        }
+
+        public void buttonYUP_Click(object sender, EventArgs e)
+        {
+            if (!buttonYUP.Enabled) return;
+            if (m_motorMgr != null)
+            {
+                m_motorMgr.GotoXY(MotorX.Coor, MotorY.Coor + GetCurStep(), MotorX.MaxSpeed, true);
+                UpdateCoorXY();
+            }
+        }
+
+        public void buttonYDN_Click(object sender, EventArgs e)
+        {
+            if (!buttonYDN.Enabled) return;
+            if (m_motorMgr != null)
+            {
+                m_motorMgr.GotoXY(MotorX.Coor, MotorY.Coor - GetCurStep(), MotorX.MaxSpeed, true);
+                UpdateCoorXY();
+            }
+        }
+
+        public void buttonZUP_Click(object sender, EventArgs e)
+        {
+            if (!buttonZUP.Enabled) return;
+            if (MotorZ != null)
+            {
+                MotorZ.GoPos(MotorZ.Coor + GetCurStep(), MotorZ.MaxSpeed, true);
+                UpdateCoorZ();
+            }
+        }
+
+        public void buttonZDN_Click(object sender, EventArgs e)
+        {
+            if (!buttonZDN.Enabled) return;
+            if (MotorZ != null)
+            {
+                MotorZ.GoPos(MotorZ.Coor - GetCurStep(), MotorZ.MaxSpeed, true);
+                UpdateCoorZ();
+            }
+        }
+
+        public void DisableInputStep()
+        {
+            cqLabelTextBox1.Enabled = false;
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using UimMotorInterface;
+using System.Windows.Forms;
+using LorroviaArithmetic;
+using LorroviaTool;
+using LORROVIAControl;
+using Mpc08Interface;
+using QuanoRo.Motor.Uim;
+
+namespace QuanoRo
+{
+    public delegate void OnDelegateEncoderPosChanged(int nPos);
+    public delegate void OnDelegateMotorCoorChanged();
+}
