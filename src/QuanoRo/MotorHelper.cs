@@ -1,8 +1,6 @@
 using UimMotorInterface;
 using System.Windows.Forms;
-using LorroviaArithmetic;
 using LorroviaTool;
-using LORROVIAControl;
 using Mpc08Interface;
 using QuanoRo.Motor.Uim;
 

@@ -1,5 +1,4 @@
 using LorroviaTool;
-using LorroviaMath;
 using System;
 using System.Linq;
 using System.Windows.Forms;

@@ -108,7 +108,7 @@ namespace QuanoRo.Motor.Uim
                         int[] arry = new int[nSiteNum];
                         for (int i = 0; i < nSiteNum; i++)
                         {
-                            arry[i] = (int)Marshal.PtrToStructure(new IntPtr(ptr.ToInt32() + nOffset), typeof(int));
+                            arry[i] = (int)Marshal.PtrToStructure(new IntPtr(ptr.ToInt64() + nOffset), typeof(int));
                             nOffset += 4;
                         }
                         return arry;
