@@ -1,0 +1,44 @@
+using System;
+using System.Windows.Forms;
+
+namespace Tests
+{
+    /// <summary>
+    /// Acts on the modal dialog that a call opens, from a WinForms timer that ticks in its loop.
+    /// </summary>
+    public static class Dialogs
+    {
+        public static void WhenShown(Action<Form> act, Action show)
+        {
+            Form dialog = null;
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form.Modal && dialog == null)
+                    {
+                        dialog = form;
+                        timer.Stop();
+                        act(form);
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+            try { show(); }
+            finally { timer.Dispose(); }
+            if (dialog == null)
+                throw new InvalidOperationException("no dialog was shown");
+        }
+
+        /// <summary>Closes the dialog that show opens and returns its caption.</summary>
+        public static string CloseWhenShown(Action show)
+        {
+            string strText = null;
+            WhenShown(form => { strText = form.Text; form.Close(); }, show);
+            return strText;
+        }
+    }
+}
