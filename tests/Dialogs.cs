@@ -4,10 +4,26 @@ using System.Windows.Forms;
 namespace Tests
 {
     /// <summary>
-    /// Acts on the modal dialog that a call opens, from a WinForms timer that ticks in its loop.
+    /// Shows controls in a form, finds their parts, and acts on the modal dialog that a call opens
+    /// from a WinForms timer that ticks in its loop.
     /// </summary>
     public static class Dialogs
     {
+        public static Form Host(Control control)
+        {
+            Form form = new Form();
+            form.ClientSize = new System.Drawing.Size(900, 500);
+            form.Controls.Add(control);
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        public static T Find<T>(Control parent, string strName) where T : Control
+        {
+            return (T)parent.Controls.Find(strName, true)[0];
+        }
+
         public static void WhenShown(Action<Form> act, Action show)
         {
             Form dialog = null;

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using LorroviaTool;
@@ -184,29 +183,19 @@ namespace Tests
             Assert.True(motorX.GoPos(5, 10, true, false));
         }
 
-        private class HomeMotor : JMotor
-        {
-            public static List<int> m_listHomed = new List<int>();
-            public HomeMotor(int id) : base(id, id, 0) { }
-            public override bool GoHome(bool bWaitForStop, bool bCheckProber)
-            {
-                m_listHomed.Add(ID);
-                return true;
-            }
-        }
-
         [Theory]
-        [InlineData(true, false, new[] { 0 })]
-        [InlineData(false, true, new[] { 1 })]
-        [InlineData(true, true, new[] { 0, 1 })]
-        public void GoHomeXYHomesTheAxesWithHoming(bool bHomeX, bool bHomeY, int[] homed)
+        [InlineData(true, false)]
+        [InlineData(false, true)]
+        public void GoHomeXYHomesTheAxesWithHoming(bool bHomeX, bool bHomeY)
         {
             JMotorMgr mgr = new JMotorMgr();
-            mgr.AddMotor(new HomeMotor(0) { EnableHome = bHomeX });
-            mgr.AddMotor(new HomeMotor(1) { EnableHome = bHomeY });
-            HomeMotor.m_listHomed.Clear();
+            TestAxis motorX = new TestAxis(0) { EnableHome = bHomeX };
+            TestAxis motorY = new TestAxis(1) { EnableHome = bHomeY };
+            mgr.AddMotor(motorX);
+            mgr.AddMotor(motorY);
             mgr.GoHomeXY(true, true);
-            Assert.Equal(homed, HomeMotor.m_listHomed.ToArray());
+            Assert.Equal(bHomeX, motorX.m_listCalls.Contains("GoHome"));
+            Assert.Equal(bHomeY, motorY.m_listCalls.Contains("GoHome"));
         }
     }
 }

@@ -431,8 +431,7 @@ namespace QuanoRo
             // 
             // MotorParamEdit
             // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
             this.Controls.Add(this.groupBox1);
             this.Name = "MotorParamEdit";
             this.Size = new System.Drawing.Size(307, 481);

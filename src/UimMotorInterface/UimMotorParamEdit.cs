@@ -240,8 +240,7 @@ namespace UimMotorInterface
             // 
             // UimMotorParamEdit
             // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
             this.Controls.Add(this.groupBox1);
             this.Name = "UimMotorParamEdit";
             this.Size = new System.Drawing.Size(304, 369);
