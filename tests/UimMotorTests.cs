@@ -16,8 +16,13 @@ namespace Tests
             UimMotorMgr mgr = new UimMotorMgr();
             Assert.True(mgr.Open(device.Path));
             SerialPortPump.Start(mgr);
-            UimDevice.WaitFor(() => mgr.GetMotorCount() == 2);
+            UimDevice.WaitFor(() => mgr.GetMotorCount() == 2 && Firmware(mgr.GetMotorByIndex(1)) != 0);
             return mgr;
+        }
+
+        private static int Firmware(UimMotor motor)
+        {
+            return ((MDL_INFO_OBJ)typeof(UimMotor).GetField("m_objMDLInfo", Private).GetValue(motor)).uiFirewareVersion;
         }
 
         private static string LastCommand(UimMotor motor)
@@ -37,6 +42,8 @@ namespace Tests
                 Assert.Same(mgr.GetMotorByIndex(1), mgr.GetMotorByID(6));
                 Assert.Null(mgr.GetMotorByID(7));
                 Assert.Null(mgr.GetMotorByIndex(2));
+                Assert.Equal(1234, Firmware(mgr.GetMotorByID(5)));
+                Assert.Equal(1234, Firmware(mgr.GetMotorByID(6)));
 
                 mgr.Dispose();
                 Assert.True(thread.Join(2000));
