@@ -19,16 +19,23 @@ namespace Tests
             Dialogs.Find<Button>(form, strButton).PerformClick();
         }
 
+        private static FormMotorParamXY ShowXY(JMotor motorX, JMotor motorY, JMotor motorA)
+        {
+            FormMotorParamXY dlg = new FormMotorParamXY();
+            dlg.MotorX = motorX;
+            dlg.MotorY = motorY;
+            dlg.MotorA = motorA;
+            dlg.Show();
+            Application.DoEvents();
+            return dlg;
+        }
+
         [Fact]
         public void MotorParamXYWritesTheEditsBack()
         {
             TestAxis motorX = new TestAxis(0);
             TestAxis motorY = new TestAxis(1);
-            FormMotorParamXY dlg = new FormMotorParamXY();
-            dlg.MotorX = motorX;
-            dlg.MotorY = motorY;
-            dlg.Show();
-            Application.DoEvents();
+            FormMotorParamXY dlg = ShowXY(motorX, motorY, null);
             Control editX = Dialogs.Find<MotorParamEdit>(dlg, "motorParamEdit1");
             Control editY = Dialogs.Find<MotorParamEdit>(dlg, "motorParamEdit2");
             Assert.Equal("100", Dialogs.Find<TextBox>(editX, "textBoxMaxSpeed").Text);
@@ -56,10 +63,7 @@ namespace Tests
         public void CalibrationOkSetsTheTableAndCancelPutsTheOldOneBack()
         {
             TestAxis motorX = new TestAxis(0);
-            FormMotorParamXY dlg = new FormMotorParamXY();
-            dlg.MotorX = motorX;
-            dlg.MotorY = new TestAxis(1);
-            dlg.Show();
+            FormMotorParamXY dlg = ShowXY(motorX, new TestAxis(1), null);
             Button buttonCali = Dialogs.Find<Button>(dlg, "button1");
 
             Dialogs.WhenShown(form => EditCali(form, new[] { new[] { "10", "10.2" }, new[] { "x", "1" }, new[] { "0", "0.1" } }, "buttonOK"),
@@ -84,12 +88,7 @@ namespace Tests
         public void MotorParamXYOpensTheSettingsOfMotorA()
         {
             TestAxis motorA = new TestAxis(3);
-            FormMotorParamXY dlg = new FormMotorParamXY();
-            dlg.MotorX = new TestAxis(0);
-            dlg.MotorY = new TestAxis(1);
-            dlg.MotorA = motorA;
-            dlg.Show();
-            Application.DoEvents();
+            FormMotorParamXY dlg = ShowXY(new TestAxis(0), new TestAxis(1), motorA);
             Assert.False(Dialogs.Find<Button>(dlg, "buttonMotorB").Visible);
 
             Dialogs.WhenShown(form =>
