@@ -37,7 +37,6 @@ typedef struct {
 static int sites[] = { 5, 6 };
 static Site site_state[SITE_COUNT];
 static int comm_open = 0;
-static int current_site = -1;
 static void (*notify)(void *) = 0;
 
 static Site *site(int comm_id, int addr)
@@ -64,10 +63,7 @@ void UIM_SetSensorNotify_CallBack(int comm_id, void (*func)(void *)) { (void)com
 
 int UIM_ADR(int comm_id, int addr)
 {
-    if (!site(comm_id, addr))
-        return 0;
-    current_site = addr;
-    return 1;
+    return site(comm_id, addr) != 0;
 }
 
 int UIM_ENA(int comm_id, int addr, int check_ack)
