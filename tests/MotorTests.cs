@@ -107,6 +107,7 @@ namespace Tests
             motor.PulsePerRound = 1000;
             Assert.Equal(2500, motor.LenToPulse(12.5));
             Assert.Equal(12.5, motor.PulseToLen(2500));
+            Assert.Equal(-2, motor.LenToPulse(-0.008));
 
             motor.RotateAxis = true;
             Assert.Equal(250, motor.LenToPulse(90));
@@ -133,6 +134,21 @@ namespace Tests
             Assert.Equal(4, motorX.Coor);
             Assert.Equal(3, motorY.Coor);
             Assert.Equal(1, nChanged);
+            Assert.Equal(-3000, motorY.PulseCoor);
+        }
+
+        [Fact]
+        public void GotoXYThatTheBoardRefusesKeepsThePosition()
+        {
+            JMotorMgr mgr = NewMgrXY();
+            Assert.True(mgr.GotoXY(1, 2, 50, true));
+            mgr.GetMotorByID(1).NodeID = 4;
+
+            Assert.False(mgr.GotoXY(4, 3, 50, true));
+            Assert.Equal(1, mgr.X);
+            Assert.Equal(2, mgr.Y);
+            Assert.Equal(1000, mgr.GetMotorByID(0).PulseCoor);
+            Assert.False(mgr.IsMoving);
         }
 
         [Fact]
@@ -193,7 +209,7 @@ namespace Tests
             TestAxis motorY = new TestAxis(1) { EnableHome = bHomeY };
             mgr.AddMotor(motorX);
             mgr.AddMotor(motorY);
-            mgr.GoHomeXY(true, true);
+            Assert.True(mgr.GoHomeXY(true, true));
             Assert.Equal(bHomeX, motorX.m_listCalls.Contains("GoHome"));
             Assert.Equal(bHomeY, motorY.m_listCalls.Contains("GoHome"));
         }

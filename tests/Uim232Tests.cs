@@ -10,7 +10,9 @@ namespace Tests
         public void Uim232DrivesTheMotorsOfTheDriver()
         {
             Uim232 uim = new Uim232();
-            Assert.Equal(new[] { 5, 6 }, uim.SearchDevice(1));
+            int[] sites = null;
+            Assert.True(Task.Run(() => sites = uim.SearchDevice(1)).Wait(5000));
+            Assert.Equal(new[] { 5, 6 }, sites);
             Assert.True(uim.Enable(5, true));
             Assert.True(uim.ResetZero(5, 0));
 

@@ -297,17 +297,17 @@ namespace QuanoRo
         }
 
         /// <summary>
-        /// Rounds by adding 0.5 and truncating. On a rotate axis, 90 degrees with PulsePerRound
-        /// 1000 gives 90/360*1000 = 250, then +0.5 gives 250. On a linear axis, 12.5 mm with
-        /// UnitPerRound 5 gives 2500, and 0.0016 mm with UnitPerRound 1 gives 1.6 + 0.5 = 2.1,
-        /// which truncates to 2.
+        /// Rounds to the nearest pulse by adding 0.5 and taking the floor. On a rotate axis, 90
+        /// degrees with PulsePerRound 1000 gives 90/360*1000 = 250, then +0.5 gives 250. On a linear
+        /// axis, 12.5 mm with UnitPerRound 5 gives 2500, 0.0016 mm with UnitPerRound 1 gives
+        /// 1.6 + 0.5 = 2.1, which floors to 2, and -0.0016 mm gives -1.1, which floors to -2.
         /// </summary>
         public int LenToPulse(double dLen)
         {
             if(m_bRotateMotor == true)
-                return (int)(dLen / 360 * m_dPulsePerRound + 0.5);
+                return (int)Math.Floor(dLen / 360 * m_dPulsePerRound + 0.5);
             else
-                return (int)(dLen / m_dUnitPerRound * m_dPulsePerRound + 0.5);
+                return (int)Math.Floor(dLen / m_dUnitPerRound * m_dPulsePerRound + 0.5);
         }
 
         /// <summary>

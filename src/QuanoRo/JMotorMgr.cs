@@ -342,9 +342,10 @@ namespace QuanoRo
                 //主动回原点时，看该轴支持不支持，主动回原点
                 if (motorY.EnableHome)
                 {
-                    motorY.GoHome(bWaitForStop, bCheckProber);
-                    return false;
+                    if (!motorY.GoHome(bWaitForStop, bCheckProber))
+                        return false;
                 }
+                return true;
             }
             return false;
         }
@@ -432,8 +433,11 @@ namespace QuanoRo
                 }
 
                 bool bRes = GotoXYWithPulseCoor(nPulseX, nPulseY, bWaitForStop);
-                motorX.Coor = x;
-                motorY.Coor = y;
+                if (bRes)
+                {
+                    motorX.Coor = x;
+                    motorY.Coor = y;
+                }
 
                 //wait motorstop
                 if (bWaitForStop)
@@ -456,20 +460,15 @@ namespace QuanoRo
             if (Mpc08.GoPos2(motorX.NodeID, x, motorY.NodeID, y))
             {
                 //wait motorstop
-                m_bIsMoving = false;
                 if (bWaitForStop)
                 {
                     while (Mpc08.IsMoving(motorX.NodeID) || Mpc08.IsMoving(motorY.NodeID))
                         System.Threading.Thread.Sleep(20);
                 }
-                return true;
-            }
-            else
-            {
-                motorX.Coor= x;
-                motorY.Coor = y;
+                m_bIsMoving = false;
                 motorX.PulseCoor = x;
                 motorY.PulseCoor = y;
+                return true;
             }
             m_bIsMoving = false;
             return false;

@@ -1,10 +1,10 @@
 /*
  * STAND-IN for the vendor's UIM_RS232.dll, the driver of UIM motors on a serial port (a device,
  * not here). Built as libUIM_RS232.so, which Mono loads for DllImport("UIM_RS232.dll"). It keeps
- * the state of two motors, at sites 5 and 6: Init opens comm id 0, the motion and configuration
- * calls store per site and GET calls read back. SFBK reports sensor 1 while the position is 0 and
- * sensor 2 while the motor is enabled; SET_POS reports the stop (STP) to the notify callback once
- * the position is stored.
+ * the state of two motors, at sites 5 and 6: Init opens the port under a comm id equal to the port
+ * number, the motion and configuration calls store per site and GET calls read back. SFBK reports
+ * sensor 1 while the position is 0 and sensor 2 while the motor is enabled; SET_POS reports the
+ * stop (STP) to the notify callback once the position is stored.
  */
 #include <stdint.h>
 #include <string.h>
@@ -37,27 +37,28 @@ typedef struct {
 static int sites[] = { 5, 6 };
 static Site site_state[SITE_COUNT];
 static int comm_open = 0;
+static int comm_open_id = -1;
 static void (*notify)(void *) = 0;
 
 static Site *site(int comm_id, int addr)
 {
-    if (!comm_open || comm_id != 0 || (addr != sites[0] && addr != sites[1]))
+    if (!comm_open || comm_id != comm_open_id || (addr != sites[0] && addr != sites[1]))
         return 0;
     return &site_state[addr];
 }
 
 int UIM_RS232Init(int *comm_id, int port, int baud)
 {
-    (void)port; (void)baud;
+    (void)baud;
     memset(site_state, 0, sizeof site_state);
     comm_open = 1;
-    *comm_id = 0;
+    *comm_id = comm_open_id = port;
     return 1;
 }
 
 void UIM_RS232Exit(void) { comm_open = 0; }
 
-int UIM_HandShake(int comm_id) { return comm_open && comm_id == 0; }
+int UIM_HandShake(int comm_id) { return comm_open && comm_id == comm_open_id; }
 
 void UIM_SetSensorNotify_CallBack(int comm_id, void (*func)(void *)) { (void)comm_id; notify = func; }
 
@@ -153,7 +154,7 @@ int UIM_SetMCFGInfo(int comm_id, MCFGInfo *info, int addr, int check_ack)
 
 int UIM_GREG(int comm_id, int *site_num, int **site_list)
 {
-    if (!comm_open || comm_id != 0)
+    if (!comm_open || comm_id != comm_open_id)
         return 0;
     *site_num = 2;
     *site_list = sites;

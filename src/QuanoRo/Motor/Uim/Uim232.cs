@@ -94,7 +94,7 @@ namespace QuanoRo.Motor.Uim
 
                 UIM_SetSensorNotify_CallBack(m_nCommID, mySensorNotify);
 
-                if (1 != UIM_HandShake(0))
+                if (1 != UIM_HandShake(m_nCommID))
                 {
                     MessageBox.Show("UIM_HandShake failed!");
                 }
@@ -253,6 +253,7 @@ namespace QuanoRo.Motor.Uim
             
            if (!UIM_SET_POS(m_nCommID, nPos, nAddr, true))
            {
+               m_bMoveFlag[nAddr] = false;
                return false;
            }
             if (bWaitForStop)
