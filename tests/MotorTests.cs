@@ -166,7 +166,7 @@ namespace Tests
             Assert.Equal(150, mgr.Y);
         }
 
-        private class SpeedMgr : JMotorMgr
+        internal class SpeedMgr : JMotorMgr
         {
             public double m_dSpeed;
             public override bool GotoXY(double x, double y, double dSpeed, bool bWaitForStop)

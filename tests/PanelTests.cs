@@ -210,6 +210,66 @@ namespace Tests
         }
 
         [Fact]
+        public void XYZPanelJogsYAtItsOwnSpeed()
+        {
+            MotorTests.SpeedMgr mgr = new MotorTests.SpeedMgr();
+            mgr.AddMotor(new TestAxis(0) { MaxSpeed = 80 });
+            mgr.AddMotor(new TestAxis(1) { MaxSpeed = 30 });
+            MotorMovePanelXYZ panel = new MotorMovePanelXYZ();
+            panel.Mgr = mgr;
+            using (Dialogs.Host(panel))
+            {
+                panel.buttonYUP_Click(null, null);
+                Assert.Equal(30, mgr.m_dSpeed);
+            }
+        }
+
+        [Fact]
+        public void XYZPanelJogsAxesSetWithoutAManager()
+        {
+            TestAxis motorX = new TestAxis(0);
+            TestAxis motorY = new TestAxis(1);
+            MotorMovePanelXYZ panel = new MotorMovePanelXYZ();
+            panel.MotorX = motorX;
+            panel.MotorY = motorY;
+            using (Dialogs.Host(panel))
+            {
+                Dialogs.Find<JLabelTextBox>(panel, "cqLabelTextBox1").EditText = "2";
+                panel.buttonXUP_Click(null, null);
+                panel.buttonYDN_Click(null, null);
+                Assert.Equal(new[] { "GoPos 2" }, motorX.m_listCalls.ToArray());
+                Assert.Equal(new[] { "GoPos -2" }, motorY.m_listCalls.ToArray());
+                Assert.Equal("-2.000", Dialogs.Find<TextBox>(panel, "textBox2").Text);
+            }
+        }
+
+        [Fact]
+        public void RotatePanelFollowsOnlyItsCurrentMotor()
+        {
+            TestAxis motor = new TestAxis(JMotor.MOTOR_ID_A);
+            TestAxis motorOther = new TestAxis(JMotor.MOTOR_ID_Z);
+            MotorRotatePanel panel = new MotorRotatePanel();
+            panel.Motor = motor;
+            panel.Motor = motor;
+            Assert.Single(motor.m_DelegateCoorChanged.GetInvocationList());
+            panel.Motor = motorOther;
+            Assert.Null(motor.m_DelegateCoorChanged);
+            panel.Dispose();
+            Assert.Null(motorOther.m_DelegateCoorChanged);
+        }
+
+        [Fact]
+        public void RotatePanelWithoutAMotorTakesOkFromItsSettings()
+        {
+            MotorRotatePanel panel = new MotorRotatePanel();
+            using (Dialogs.Host(panel))
+            {
+                Dialogs.WhenShown(form => Dialogs.Find<Button>(form, "buttonOK").PerformClick(),
+                                  () => Dialogs.Find<Button>(panel, "buttonSet").PerformClick());
+            }
+        }
+
+        [Fact]
         public void RotatePanelJogsOneAxisAndOpensItsSettings()
         {
             TestAxis motor = new TestAxis(JMotor.MOTOR_ID_A);

@@ -131,6 +131,7 @@ namespace QuanoRo
 			{
 				dlg.Motor.EnableCali = true;
 			}
+			dlg.Dispose();
 		}
 
 		private void button2_Click(object sender, EventArgs e)
@@ -154,6 +155,7 @@ namespace QuanoRo
 			{
 				dlg.Motor.EnableCali = true;
 			}
+			dlg.Dispose();
 		}
 
 		private void buttonMotorA_Click(object sender, EventArgs e)
@@ -163,6 +165,7 @@ namespace QuanoRo
 				FormSetMotorAParam dlg = new FormSetMotorAParam();
 				dlg.Motor = m_motorA;
 				dlg.ShowDialog();
+				dlg.Dispose();
 			}
 		}
 
@@ -173,6 +176,7 @@ namespace QuanoRo
 				FormSetMotorAParam dlg = new FormSetMotorAParam();
 				dlg.Motor = m_motorB;
 				dlg.ShowDialog();
+				dlg.Dispose();
 			}
 		}
 

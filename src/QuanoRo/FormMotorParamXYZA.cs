@@ -191,6 +191,10 @@ namespace QuanoRo
 			{
 				tabControl1.TabPages.RemoveAt(3);
 			}
+			else if(m_motorZ == null)
+			{
+				tabControl1.TabPages.RemoveAt(2);
+			}
 		}
 
 		private void buttonOK_Click(object sender, EventArgs e)
@@ -241,6 +245,7 @@ namespace QuanoRo
 			{
 				JLogFile.Log("EnableCali=FALSE");
 			}
+			dlg.Dispose();
 		}
 
 		private void buttonCaliY_Click(object sender, EventArgs e)
@@ -274,6 +279,7 @@ namespace QuanoRo
 			{
 				dlg.Motor.EnableCali = true;
 			}
+			dlg.Dispose();
 		}
 
 		private void buttonCaliZ_Click(object sender, EventArgs e)
@@ -307,6 +313,7 @@ namespace QuanoRo
 			{
 				dlg.Motor.EnableCali = true;
 			}
+			dlg.Dispose();
 		}
 
 		private void buttonCaliA_Click(object sender, EventArgs e)
@@ -340,6 +347,7 @@ namespace QuanoRo
 			{
 				dlg.Motor.EnableCali = true;
 			}
+			dlg.Dispose();
 		}
 
 		private void buttonIOState_Click(object sender, EventArgs e)
@@ -352,6 +360,7 @@ namespace QuanoRo
 			dlg.MotorA = m_motorA;
 
 			dlg.ShowDialog();
+			dlg.Dispose();
 		}
 
 		protected override void Dispose(bool disposing)

@@ -17,6 +17,10 @@ namespace QuanoRo
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                Mgr = null;
+            }
             base.Dispose(disposing);
         }
 

@@ -36,6 +36,10 @@ namespace QuanoRo
             }
             set
             {
+                foreach (JMotor motor in new JMotor[] { MotorX, MotorY })
+                {
+                    if (motor != null) motor.m_DelegateCoorChanged -= CoorChange;
+                }
                 m_motorMgr = value;
                 if (m_motorMgr != null)
                 {
@@ -101,6 +105,7 @@ namespace QuanoRo
             {
                 if(m_motorMgr == null)
                 {
+                    if (m_motorX != null) m_motorX.m_DelegateCoorChanged -= CoorChange;
                     m_motorX = value;
                     
                     if(m_motorX != null)
@@ -138,6 +143,7 @@ namespace QuanoRo
             {
                 if (m_motorMgr == null)
                 {
+                    if (m_motorY != null) m_motorY.m_DelegateCoorChanged -= CoorChange;
                     m_motorY = value;
 
                     if (m_motorY != null)
@@ -447,7 +453,7 @@ namespace QuanoRo
 
             if (m_motorMgr != null && m_motorMgr.IsMotorXYCanMoveTogether() && (!DisMoveTogether))
             {
-                m_motorMgr.GotoXY(MotorX.Coor, (MotorY.Coor + GetCurStep()), MotorX.MaxSpeed, true);
+                m_motorMgr.GotoXY(MotorX.Coor, (MotorY.Coor + GetCurStep()), MotorY.MaxSpeed, true);
 
                 UpdateCoorXY();
             }
@@ -479,7 +485,7 @@ namespace QuanoRo
 
             if (m_motorMgr != null && m_motorMgr.IsMotorXYCanMoveTogether() && (!DisMoveTogether))
             {
-                m_motorMgr.GotoXY(MotorX.Coor, (MotorY.Coor - GetCurStep()), MotorX.MaxSpeed, true);
+                m_motorMgr.GotoXY(MotorX.Coor, (MotorY.Coor - GetCurStep()), MotorY.MaxSpeed, true);
 
                 UpdateCoorXY();
             }

@@ -10,6 +10,10 @@ namespace QuanoRo
             {
                 components.Dispose();
             }
+            if (disposing && m_motor != null)
+            {
+                m_motor.m_DelegateCoorChanged -= CoorChange;
+            }
             base.Dispose(disposing);
         }
 

@@ -18,8 +18,8 @@ namespace QuanoRo
         public JMotor Motor
         {
             get { return m_motor; }
-            // Refreshes before subscribing, so the new motor is shown at once.
-            set { m_motor = value; UpdateMotor(); UpdateCoor(); if (m_motor != null) { m_motor.m_DelegateCoorChanged += CoorChange; } }
+            // Leaves the old motor, then refreshes before subscribing, so the new motor is shown at once.
+            set { if (m_motor != null) { m_motor.m_DelegateCoorChanged -= CoorChange; } m_motor = value; UpdateMotor(); UpdateCoor(); if (m_motor != null) { m_motor.m_DelegateCoorChanged += CoorChange; } }
         }
 
         public void HideParamButton()
@@ -129,7 +129,7 @@ namespace QuanoRo
             {
                 // The box allows 0 to 100000 with three decimals. A 0 step targets the current
                 // coordinate, and 0.001 is used if the conversion throws.
-                dStep = decimal.ToSingle(numericUpDown1.Value);
+                dStep = decimal.ToDouble(numericUpDown1.Value);
             }
             catch { dStep = 0.001; }
             return dStep;
@@ -173,13 +173,14 @@ namespace QuanoRo
         {
             FormSetMotorAParam dlg = new FormSetMotorAParam();
             dlg.Motor = m_motor;
-            if (dlg.ShowDialog() == DialogResult.OK)
+            if (dlg.ShowDialog() == DialogResult.OK && m_motor != null)
             {
                 // Pushes the dialog's edits to the axis, then refreshes the panel from the motor.
                 m_motor.UpdateAxisParam();
                 UpdateMotor();
                 UpdateCoor();
             }
+            dlg.Dispose();
         }
         public void CoorChange()
         {

@@ -10,6 +10,10 @@ namespace QuanoRo.Motor
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                Mgr = null;
+            }
             base.Dispose(disposing);
         }
 

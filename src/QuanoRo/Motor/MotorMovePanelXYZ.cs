@@ -22,6 +22,10 @@ namespace QuanoRo.Motor
         {
             set 
             {
+                foreach (JMotor motor in new JMotor[] { MotorX, MotorY, MotorZ })
+                {
+                    if (motor != null) motor.m_DelegateCoorChanged -= CoorChange;
+                }
                 m_motorMgr = value;
                 if (m_motorMgr != null)
                 {
@@ -55,6 +59,7 @@ namespace QuanoRo.Motor
             {
                 if (m_motorMgr == null)
                 {
+                    if (m_motorX != null) m_motorX.m_DelegateCoorChanged -= CoorChange;
                     m_motorX = value;
                     if (m_motorX != null)
                     {
@@ -81,6 +86,7 @@ namespace QuanoRo.Motor
             {
                 if (m_motorMgr == null)
                 {
+                    if (m_motorY != null) m_motorY.m_DelegateCoorChanged -= CoorChange;
                     m_motorY = value;
                     if (m_motorY != null)
                     {
@@ -107,6 +113,7 @@ namespace QuanoRo.Motor
             {
                 if (m_motorMgr == null)
                 {
+                    if (m_motorZ != null) m_motorZ.m_DelegateCoorChanged -= CoorChange;
                     m_motorZ = value;
                     if (m_motorZ != null)
                     {
@@ -370,6 +377,11 @@ namespace QuanoRo.Motor
                 m_motorMgr.GotoXY(MotorX.Coor - GetCurStep(), MotorY.Coor, MotorX.MaxSpeed, true);
                 UpdateCoorXY();
             }
+            else if (MotorX != null)
+            {
+                MotorX.GoPos(MotorX.Coor - GetCurStep(), MotorX.MaxSpeed, true);
+                UpdateCoorX();
+            }
         }
 
         public void buttonXUP_Click(object sender, EventArgs e)
@@ -380,6 +392,11 @@ namespace QuanoRo.Motor
                 m_motorMgr.GotoXY(MotorX.Coor + GetCurStep(), MotorY.Coor, MotorX.MaxSpeed, true);
                 UpdateCoorXY();
             }
+            else if (MotorX != null)
+            {
+                MotorX.GoPos(MotorX.Coor + GetCurStep(), MotorX.MaxSpeed, true);
+                UpdateCoorX();
+            }
         }
 
         public void buttonYUP_Click(object sender, EventArgs e)
@@ -387,8 +404,13 @@ namespace QuanoRo.Motor
             if (!buttonYUP.Enabled) return;
             if (m_motorMgr != null)
             {
-                m_motorMgr.GotoXY(MotorX.Coor, MotorY.Coor + GetCurStep(), MotorX.MaxSpeed, true);
+                m_motorMgr.GotoXY(MotorX.Coor, MotorY.Coor + GetCurStep(), MotorY.MaxSpeed, true);
                 UpdateCoorXY();
+            }
+            else if (MotorY != null)
+            {
+                MotorY.GoPos(MotorY.Coor + GetCurStep(), MotorY.MaxSpeed, true);
+                UpdateCoorY();
             }
         }
 
@@ -397,8 +419,13 @@ namespace QuanoRo.Motor
             if (!buttonYDN.Enabled) return;
             if (m_motorMgr != null)
             {
-                m_motorMgr.GotoXY(MotorX.Coor, MotorY.Coor - GetCurStep(), MotorX.MaxSpeed, true);
+                m_motorMgr.GotoXY(MotorX.Coor, MotorY.Coor - GetCurStep(), MotorY.MaxSpeed, true);
                 UpdateCoorXY();
+            }
+            else if (MotorY != null)
+            {
+                MotorY.GoPos(MotorY.Coor - GetCurStep(), MotorY.MaxSpeed, true);
+                UpdateCoorY();
             }
         }
 
