@@ -1,6 +1,8 @@
 using System.IO;
+using System.IO.Ports;
 using System.Reflection;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using UimMotorInterface;
 using Xunit;
@@ -44,9 +46,15 @@ namespace Tests
                 Assert.Null(mgr.GetMotorByIndex(2));
                 Assert.Equal(1234, Firmware(mgr.GetMotorByID(5)));
                 Assert.Equal(1234, Firmware(mgr.GetMotorByID(6)));
+                Assert.True(thread.IsBackground);
 
-                mgr.Dispose();
+                SerialPort port = (SerialPort)typeof(UimMotorMgr).GetField("m_portSerial", Private).GetValue(mgr);
+                Assert.True(mgr.Open(device.Path));
+                Assert.False(port.IsOpen);
                 Assert.True(thread.Join(2000));
+                port = (SerialPort)typeof(UimMotorMgr).GetField("m_portSerial", Private).GetValue(mgr);
+                mgr.Dispose();
+                Assert.False(port.IsOpen);
             }
         }
 
@@ -75,7 +83,27 @@ namespace Tests
 
                 motor.m_nAccelerateTimeMs = 700;
                 Assert.True(motor.UpdateMotionParam());
-                Assert.Equal("{mACC=700;mDEC=500;mMSS=100;mMDS=100;};", LastCommand(motor));
+                Assert.Equal("{mACC=7000;mDEC=9800;mMSS=100;mMDS=100;};", LastCommand(motor));
+            }
+        }
+
+        [Fact]
+        public void AShortFrameOrALostEndFrameLeavesTheMotorUsable()
+        {
+            using (UimDevice device = new UimDevice())
+            using (UimMotorMgr mgr = Open(device))
+            {
+                UimMotor motor = mgr.GetMotorByID(5);
+                Dialogs.CloseWhenShown(() => motor.NewFrame(new byte[] { 0xaa, 5, 0x20, 0xff }));
+                Assert.True(Task.Run(() => motor.UpdatePosition()).Wait(5000));
+
+                motor.MFC = new MCF_INFO_OBJ { bAM = true, bDM = true };
+                Assert.True(motor.SetMCF());
+                Task<bool> move = Task.Run(() => motor.GotoPosition(800, 1000, true));
+                Assert.True(move.Wait(10000));
+                Assert.True(move.Result);
+                Assert.Equal(800, motor.PulsePosition);
+                Assert.True(Task.Run(() => motor.GotoPosition(0, 1000, false)).Wait(5000));
             }
         }
 
@@ -146,8 +174,8 @@ namespace Tests
 
                 Assert.Equal(300, mgr.GetMotorByID(5).m_nAccelerateTimeMs);
                 Assert.Equal(5000, mgr.GetMotorByID(5).m_nMaxSpeed);
-                Assert.Equal("{mACC=300;mDEC=500;mMSS=100;mMDS=100;};", LastCommand(mgr.GetMotorByID(5)));
-                Assert.Equal("{mACC=500;mDEC=500;mMSS=150;mMDS=150;};", LastCommand(mgr.GetMotorByID(6)));
+                Assert.Equal("{mACC=16333;mDEC=9800;mMSS=100;mMDS=100;};", LastCommand(mgr.GetMotorByID(5)));
+                Assert.Equal("{mACC=9700;mDEC=9700;mMSS=150;mMDS=150;};", LastCommand(mgr.GetMotorByID(6)));
             }
         }
 

@@ -124,7 +124,7 @@ namespace UimMotorInterface
         { return m_fUnitPerRound * pulse / m_fPulsePerRound; }
         public int LengthToPulse(float fLen)
         {
-            return (int)((float)(fLen * m_fPulsePerRound / m_fUnitPerRound) + 0.5f);
+            return (int)Math.Floor((float)(fLen * m_fPulsePerRound / m_fUnitPerRound) + 0.5f);
         }
 
         //最小速度和最大速度  单位pulse/s
@@ -160,7 +160,7 @@ namespace UimMotorInterface
            
             this.m_mutexMotorFrame.WaitOne();
             if (m_bHaveAckFrame)
-                m_bIsWaitAckState = false;
+                m_bHaveAckFrame = false;
             if (bWaitAck)
                 m_bIsWaitAckState = true;
             m_strCurCmd = strCmd;
@@ -228,34 +228,38 @@ namespace UimMotorInterface
                 if (byteReceiveDatas[0] == 0xaa)
                 {
                     this.m_mutexMotorFrame.WaitOne();
-
-                    //解析数据
-                    byte b2 = byteReceiveDatas[2];
-                    if (b2 == 0xb0)
+                    try
                     {
-                        m_objMFCInfo.Set(Byte3ToUint(byteReceiveDatas[3], byteReceiveDatas[4], byteReceiveDatas[5]));
+                        //解析数据
+                        byte b2 = byteReceiveDatas[2];
+                        if (b2 == 0xb0)
+                        {
+                            m_objMFCInfo.Set(Byte3ToUint(byteReceiveDatas[3], byteReceiveDatas[4], byteReceiveDatas[5]));
+                        }
+                        else if (b2 == 0xd0)
+                        {
+                        }
+                        else
+                        {
+                            m_objBasicAck.uiMCS = (uint)(byteReceiveDatas[2] & 0x0f);
+                            m_objBasicAck.bDIR = ((byteReceiveDatas[2] >> 4) & 0x01) == 0 ? false : true;
+                            m_objBasicAck.bENA = ((byteReceiveDatas[2] >> 5) & 0x01) == 0 ? false : true;
+                            m_objBasicAck.bACR = ((byteReceiveDatas[2] >> 6) & 0x01) == 0 ? false : true;
+                            m_objBasicAck.uiCUR = (uint)(byteReceiveDatas[3] & 0x7f);
+                            m_objBasicAck.uiSPD = Byte3ToUint(byteReceiveDatas[4], byteReceiveDatas[5], byteReceiveDatas[6]);
+                            m_objBasicAck.uiSTP = Byte5ToUint(byteReceiveDatas[7], byteReceiveDatas[8], byteReceiveDatas[9], byteReceiveDatas[10], byteReceiveDatas[11]);
+                        }
+                        if(m_bIsWaitAckState)
+                        {
+                            m_uimAckFrame = new byte[byteReceiveDatas.Length];
+                            byteReceiveDatas.CopyTo(m_uimAckFrame, 0);
+                            m_bHaveAckFrame = true;
+                        }
                     }
-                    else if (b2 == 0xd0)
+                    finally
                     {
+                        this.m_mutexMotorFrame.ReleaseMutex();
                     }
-                    else
-                    {
-                        m_objBasicAck.uiMCS = (uint)(byteReceiveDatas[2] & 0x0f);
-                        m_objBasicAck.bDIR = ((byteReceiveDatas[2] >> 4) & 0x01) == 0 ? false : true;
-                        m_objBasicAck.bENA = ((byteReceiveDatas[2] >> 5) & 0x01) == 0 ? false : true;
-                        m_objBasicAck.bACR = ((byteReceiveDatas[2] >> 6) & 0x01) == 0 ? false : true;
-                        m_objBasicAck.uiCUR = (uint)(byteReceiveDatas[3] & 0x7f);
-                        m_objBasicAck.uiSPD = Byte3ToUint(byteReceiveDatas[4], byteReceiveDatas[5], byteReceiveDatas[6]);
-                        m_objBasicAck.uiSTP = Byte5ToUint(byteReceiveDatas[7], byteReceiveDatas[8], byteReceiveDatas[9], byteReceiveDatas[10], byteReceiveDatas[11]);
-                    }
-                    if(m_bIsWaitAckState)
-                    {
-                        m_uimAckFrame = new byte[byteReceiveDatas.Length];
-                        byteReceiveDatas.CopyTo(m_uimAckFrame, 0);
-                        m_bHaveAckFrame = true;
-                    }
-
-                    this.m_mutexMotorFrame.ReleaseMutex();
                 }
                 else if (byteReceiveDatas[0] == 0xcc)
                 {
@@ -323,8 +327,7 @@ namespace UimMotorInterface
                 return false;
             if (bret)
             {
-                GetMCF();
-                if (m_objMFCInfo.bAM != true || m_objMFCInfo.bDM != true)
+                if (GetMCF() && (m_objMFCInfo.bAM != true || m_objMFCInfo.bDM != true))
                 {
                     m_objMFCInfo.bAM = true; m_objMFCInfo.bDM = true;
                     SetMCF();
@@ -384,7 +387,9 @@ namespace UimMotorInterface
         public bool UpdateMotionParam()
         {
           
-            return SetMotionParam(m_nAccelerateTimeMs, m_nDecelerateTimeMs, m_nMinSpeed, m_nMinSpeed);
+            // The times take the speed from m_nMinSpeed to m_nMaxSpeed; the device wants pulse/s².
+            return SetMotionParam((m_nMaxSpeed - m_nMinSpeed) * 1000 / Math.Max(m_nAccelerateTimeMs, 1),
+                                  (m_nMaxSpeed - m_nMinSpeed) * 1000 / Math.Max(m_nDecelerateTimeMs, 1), m_nMinSpeed, m_nMinSpeed);
         }
 
         private bool SetMotionParam(int nAccPulsePerSecond2, int nDecPulsePerSecond2, int nStartSpd, int nDecSpd)
@@ -441,12 +446,25 @@ namespace UimMotorInterface
             }
             if (bWaitForMotionStop & bret)
             {
+                int nWaitCount = 0;
                 while (true)
                 {
                     if (!m_bWairForMotionFinish)
                     {
                         UpdatePosition();
                         break;
+                    }
+                    // Without the end frame: a position that stands still (or goes unanswered)
+                    // over the 2 s that SendCmd waits for a frame means the motion is over.
+                    if (++nWaitCount % 200 == 0)
+                    {
+                        int nLastPosition = PulsePosition;
+                        if (!UpdatePosition() || PulsePosition == nLastPosition)
+                        {
+                            m_bWairForMotionFinish = false;
+                            bret = PulsePosition == pos;
+                            break;
+                        }
                     }
                     System.Threading.Thread.Sleep(10);
                 }

@@ -34,11 +34,17 @@ namespace UimMotorInterface
                 this.m_threadReceiveParse.Abort();
                 m_threadReceiveParse = null;
             }
+            if (m_portSerial != null)
+            {
+                m_portSerial.Close();
+                m_portSerial = null;
+            }
         }
         public bool Open(string strPortName)
         {
             try
             {
+                Dispose();
                 m_arraymotors = new ArrayList();
                 
                 //Open
@@ -48,6 +54,7 @@ namespace UimMotorInterface
 
                 //启动解析线程
                 this.m_threadReceiveParse = new Thread(new ThreadStart(this.ThreadReceiveParse));
+                this.m_threadReceiveParse.IsBackground = true;
                 this.m_threadReceiveParse.Start();
 
                 //发送GRE;
@@ -158,7 +165,7 @@ namespace UimMotorInterface
                 MessageBox.Show(ex.Message);
             }
         }
-        private static int m_nLastId = -1;
+        private int m_nLastId = -1;
         public bool SendUimFrame(int id, string strFrame)
         {
             try

@@ -3,7 +3,9 @@
 
 uim_device.py PATH [ID...]  opens a pty, links its slave to PATH and answers, for the motors ID
 (default 5 and 6), the ASCII commands that UimMotor and UimMotorMgr send, with the binary frames
-they decode: frames end in 0xFF and their data bytes are 7-bit. It runs until it is killed.
+they decode: frames end in 0xFF and their data bytes are 7-bit. A move ends with the end frame
+only while the motor's MCF holds the stop notification (STPIE, bit 4), as it does at start. It runs
+until it is killed.
 """
 import os
 import re
@@ -11,7 +13,7 @@ import select
 import sys
 import tty
 
-MCS, CURRENT, FIRMWARE = 4, 20, 1234
+MCS, CURRENT, FIRMWARE, STPIE = 4, 20, 1234, 1 << 4
 
 
 def u3(v):
@@ -25,7 +27,7 @@ def u5(v):
 
 class Motor:
     def __init__(self, ident):
-        self.ident, self.enabled, self.mcf, self.pos, self.spd = ident, False, 0, 0, 0
+        self.ident, self.enabled, self.mcf, self.pos, self.spd = ident, False, STPIE, 0, 0
 
     def ack(self):
         flags = MCS | (self.spd < 0) << 4 | self.enabled << 5
@@ -68,7 +70,7 @@ def answer(motors, state, cmd):
         motor.spd = int(m.group(1))
         out = motor.ack()
         motor.pos = int(m.group(2))
-        return out + bytes([0xcc, motor.ident, 0xa8, 0xff])
+        return out + (bytes([0xcc, motor.ident, 0xa8, 0xff]) if motor.mcf & STPIE else b"")
     if re.fullmatch(r"\{mACC=\d+;mDEC=\d+;mMSS=\d+;mMDS=\d+;\}", cmd):
         return motor.ack()
     return b""
