@@ -135,7 +135,7 @@ namespace QuanoRo
         {
             get
             {
-                JMotor motor = GetMotorByID(0);
+                JMotor motor = GetMotorByID(JMotor.MOTOR_ID_X);
                 if (motor != null)
                     return motor.Coor;
                 else
@@ -147,7 +147,7 @@ namespace QuanoRo
         {
             get
             {
-                JMotor motor = GetMotorByID(1);
+                JMotor motor = GetMotorByID(JMotor.MOTOR_ID_Y);
                 if (motor != null)
                     return motor.Coor;
                 else
@@ -159,7 +159,7 @@ namespace QuanoRo
         {
             get
             {
-                JMotor motor = GetMotorByID(2);
+                JMotor motor = GetMotorByID(JMotor.MOTOR_ID_Z);
                 if (motor != null)
                     return motor.Coor;
                 else
@@ -170,7 +170,7 @@ namespace QuanoRo
         {
             get
             {
-                JMotor motor = GetMotorByID(3);
+                JMotor motor = GetMotorByID(JMotor.MOTOR_ID_A);
                 if (motor != null)
                     return motor.Coor;
                 else
@@ -328,8 +328,8 @@ namespace QuanoRo
         }
         public virtual bool GoHomeXY(bool bWaitForStop, bool bCheckProber)
         {
-            JMotor motorX = GetMotorByID(0);
-            JMotor motorY = GetMotorByID(1);
+            JMotor motorX = GetMotorByID(JMotor.MOTOR_ID_X);
+            JMotor motorY = GetMotorByID(JMotor.MOTOR_ID_Y);
 
             if (motorX != null && motorY != null)
             {
@@ -368,8 +368,8 @@ namespace QuanoRo
 
         public virtual bool GotoXY(double x, double y,bool bWaitForStop)
         {
-            JMotor motorX = GetMotorByID(0);
-            JMotor motorY = GetMotorByID(1);
+            JMotor motorX = GetMotorByID(JMotor.MOTOR_ID_X);
+            JMotor motorY = GetMotorByID(JMotor.MOTOR_ID_Y);
 
             if (motorX != null && motorY != null)
             {
@@ -381,8 +381,8 @@ namespace QuanoRo
 
         public virtual bool GotoXY(double x, double y, double dSpeed,bool bWaitForStop)
         {
-            JMotor motorX = GetMotorByID(0);
-            JMotor motorY = GetMotorByID(1);
+            JMotor motorX = GetMotorByID(JMotor.MOTOR_ID_X);
+            JMotor motorY = GetMotorByID(JMotor.MOTOR_ID_Y);
 
             if (motorX!=null && !IsCanMoveTo(motorX,x))
                 return false;
@@ -454,8 +454,8 @@ namespace QuanoRo
 
         public virtual bool GotoXYWithPulseCoor(int x, int y,bool bWaitForStop)
         {
-            JMotor motorX = GetMotorByID(0);
-            JMotor motorY = GetMotorByID(1);
+            JMotor motorX = GetMotorByID(JMotor.MOTOR_ID_X);
+            JMotor motorY = GetMotorByID(JMotor.MOTOR_ID_Y);
             m_bIsMoving = true;
             if (Mpc08.GoPos2(motorX.NodeID, x, motorY.NodeID, y))
             {

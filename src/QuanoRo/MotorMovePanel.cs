@@ -45,8 +45,8 @@ namespace QuanoRo
                 {
                     if (m_bUseXY2)
                     {
-                        JMotor motorX = m_motorMgr.GetMotorByID(10);
-                        JMotor motorY = m_motorMgr.GetMotorByID(11);
+                        JMotor motorX = m_motorMgr.GetMotorByID(JMotor.MOTOR_ID_X2);
+                        JMotor motorY = m_motorMgr.GetMotorByID(JMotor.MOTOR_ID_Y2);
 
                         if(motorX != null)
                         {
@@ -60,8 +60,8 @@ namespace QuanoRo
                     }
                     else
                     {
-                        JMotor motorX = m_motorMgr.GetMotorByID(0);
-                        JMotor motorY = m_motorMgr.GetMotorByID(1);
+                        JMotor motorX = m_motorMgr.GetMotorByID(JMotor.MOTOR_ID_X);
+                        JMotor motorY = m_motorMgr.GetMotorByID(JMotor.MOTOR_ID_Y);
 
                         if (motorX != null)
                         {
@@ -96,10 +96,10 @@ namespace QuanoRo
 
                 if (m_bUseXY2)
                 {
-                    return m_motorMgr.GetMotorByID(10);
+                    return m_motorMgr.GetMotorByID(JMotor.MOTOR_ID_X2);
                 }
 
-                return m_motorMgr.GetMotorByID(0);
+                return m_motorMgr.GetMotorByID(JMotor.MOTOR_ID_X);
             }
             set
             {
@@ -134,10 +134,10 @@ namespace QuanoRo
 
                 if (m_bUseXY2)
                 {
-                    return m_motorMgr.GetMotorByID(11);
+                    return m_motorMgr.GetMotorByID(JMotor.MOTOR_ID_Y2);
                 }
 
-                return m_motorMgr.GetMotorByID(1);
+                return m_motorMgr.GetMotorByID(JMotor.MOTOR_ID_Y);
             }
             set
             {

@@ -29,9 +29,9 @@ namespace QuanoRo.Motor
                 m_motorMgr = value;
                 if (m_motorMgr != null)
                 {
-                    JMotor motorX = m_motorMgr.GetMotorByID(0);
-                    JMotor motorY = m_motorMgr.GetMotorByID(1);
-                    JMotor motorZ = m_motorMgr.GetMotorByID(2);
+                    JMotor motorX = m_motorMgr.GetMotorByID(JMotor.MOTOR_ID_X);
+                    JMotor motorY = m_motorMgr.GetMotorByID(JMotor.MOTOR_ID_Y);
+                    JMotor motorZ = m_motorMgr.GetMotorByID(JMotor.MOTOR_ID_Z);
                     if (motorX != null)
                     {
                         motorX.m_DelegateCoorChanged += CoorChange;
@@ -75,7 +75,7 @@ namespace QuanoRo.Motor
                 }
                 else
                 {
-                    return m_motorMgr.GetMotorByID(0);
+                    return m_motorMgr.GetMotorByID(JMotor.MOTOR_ID_X);
                 }
             }
         }
@@ -102,7 +102,7 @@ namespace QuanoRo.Motor
                 }
                 else
                 {
-                    return m_motorMgr.GetMotorByID(1);
+                    return m_motorMgr.GetMotorByID(JMotor.MOTOR_ID_Y);
                 }
             }
         }
@@ -129,7 +129,7 @@ namespace QuanoRo.Motor
                 }
                 else
                 {
-                    return m_motorMgr.GetMotorByID(2);
+                    return m_motorMgr.GetMotorByID(JMotor.MOTOR_ID_Z);
                 }
             }
         }
