@@ -59,7 +59,7 @@ namespace QuanoRo
         /// while a rotate axis uses 360 degrees per round instead.
         /// </summary>
         private double m_dPulsePerRound = 1000;    //转一圈多少脉冲
-        private bool m_bMototDirInvert;
+        private bool m_bMotorDirInvert;
         /// <summary>
         /// Chooses degrees (true) or UnitPerRound-based length (false) in the conversions and in
         /// MotorRotatePanel's captions.
@@ -91,7 +91,7 @@ namespace QuanoRo
         /// </summary>
         private bool m_bAlreadyGoHome;          //已归零 
         private bool m_bHomeDirNegative;    //归零方向
-        private double m_dHomeCood;         //归零后坐标
+        private double m_dHomeCoor;         //归零后坐标
         private bool m_bHomeHaveIndex;      //归零动作包含找index
         private double m_dHomeSpeed = 1;        //归零速度
         private double m_dHomeLeaveSpeed = 1;        //归零速度
@@ -178,8 +178,8 @@ namespace QuanoRo
 
         public bool DirInvert
         {
-            get { return m_bMototDirInvert; }
-            set { m_bMototDirInvert = value; }
+            get { return m_bMotorDirInvert; }
+            set { m_bMotorDirInvert = value; }
         }
 
         public double UnitPerRound
@@ -241,8 +241,8 @@ namespace QuanoRo
 
         public double HomeCoor
         {
-            get { return m_dHomeCood; }
-            set { m_dHomeCood = value; }
+            get { return m_dHomeCoor; }
+            set { m_dHomeCoor = value; }
         }
 
         public bool EnableHome

@@ -147,7 +147,7 @@ namespace UimMotorInterface
         private float m_fCurSetPosition = 0;
         public float CurSetPosition { get { return m_fCurSetPosition; } set { m_fCurSetPosition = value; } }
 
-        private bool m_bWairForMotionFinish = false;
+        private bool m_bWaitForMotionFinish = false;
 
         public bool m_bEnableHome = false;
         #endregion
@@ -290,7 +290,7 @@ namespace UimMotorInterface
                     {
                         if (b2 == 0xa8)//end
                         {
-                            this.m_bWairForMotionFinish = false;
+                            this.m_bWaitForMotionFinish = false;
                         }
                     }
                 }
@@ -432,7 +432,7 @@ namespace UimMotorInterface
                 spd = -spd;
             
             if (bWaitForMotionStop)
-                m_bWairForMotionFinish = true;
+                m_bWaitForMotionFinish = true;
 
             //GOPOS
             string strParam = string.Format("SPD={0};POS={1};", spd, pos);
@@ -441,7 +441,7 @@ namespace UimMotorInterface
             if (bret && byteAckFrame[0] == 0xee)
             {
                 this.m_mutexMotorMotion.ReleaseMutex();
-                m_bWairForMotionFinish = false;
+                m_bWaitForMotionFinish = false;
                 return false;
             }
             if (bWaitForMotionStop & bret)
@@ -449,7 +449,7 @@ namespace UimMotorInterface
                 int nWaitCount = 0;
                 while (true)
                 {
-                    if (!m_bWairForMotionFinish)
+                    if (!m_bWaitForMotionFinish)
                     {
                         UpdatePosition();
                         break;
@@ -461,7 +461,7 @@ namespace UimMotorInterface
                         int nLastPosition = PulsePosition;
                         if (!UpdatePosition() || PulsePosition == nLastPosition)
                         {
-                            m_bWairForMotionFinish = false;
+                            m_bWaitForMotionFinish = false;
                             bret = PulsePosition == pos;
                             break;
                         }

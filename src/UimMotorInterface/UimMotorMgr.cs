@@ -14,7 +14,7 @@ namespace UimMotorInterface
         private ArrayList m_arraymotors;
         private SerialPort m_portSerial;
         private Thread m_threadReceiveParse = null;
-        private List<byte> m_listReceiveBufferByts = new List<byte>(4096);//缓冲区
+        private List<byte> m_listReceiveBufferBytes = new List<byte>(4096);//缓冲区
 
         public UimMotorMgr()
         {
@@ -74,9 +74,9 @@ namespace UimMotorInterface
                 return;
             byte[] readBuffer = new byte[m_portSerial.BytesToRead];
             m_portSerial.Read(readBuffer, 0, readBuffer.Length);
-            Monitor.Enter(m_listReceiveBufferByts);
-            m_listReceiveBufferByts.AddRange(readBuffer);
-            Monitor.Exit(m_listReceiveBufferByts);
+            Monitor.Enter(m_listReceiveBufferBytes);
+            m_listReceiveBufferBytes.AddRange(readBuffer);
+            Monitor.Exit(m_listReceiveBufferBytes);
         }
         private void ThreadReceiveParse()
         {
@@ -84,13 +84,13 @@ namespace UimMotorInterface
             {
                 byte[] byteFrame = null;
 
-                Monitor.Enter(m_listReceiveBufferByts);
-                if (m_listReceiveBufferByts.Count > 0)
+                Monitor.Enter(m_listReceiveBufferBytes);
+                if (m_listReceiveBufferBytes.Count > 0)
                 {
                     int index = -1;
-                    for (int i = 0; i < m_listReceiveBufferByts.Count; i++)
+                    for (int i = 0; i < m_listReceiveBufferBytes.Count; i++)
                     {
-                        if (m_listReceiveBufferByts[i] == 0xFF)
+                        if (m_listReceiveBufferBytes[i] == 0xFF)
                         {
                             index = i;
                             break;
@@ -100,12 +100,12 @@ namespace UimMotorInterface
                     if (index != -1)
                     {
                         byteFrame = new byte[index + 1];
-                        m_listReceiveBufferByts.CopyTo(0, byteFrame, 0, index + 1);
-                        m_listReceiveBufferByts.RemoveRange(0, index+1);
+                        m_listReceiveBufferBytes.CopyTo(0, byteFrame, 0, index + 1);
+                        m_listReceiveBufferBytes.RemoveRange(0, index+1);
                     }
 
                 }
-                Monitor.Exit(m_listReceiveBufferByts);
+                Monitor.Exit(m_listReceiveBufferBytes);
 
                 if (byteFrame != null && byteFrame.Length != 0)
                 {
@@ -304,57 +304,57 @@ namespace UimMotorInterface
             for (int i = 0; i < this.GetMotorCount(); i++)
             {
                 UimMotor motor = GetMotorByIndex(i);
-                string strRotate;
+                string strValue;
                 strIndexName = string.Format("MOTOR{0}_ROTATE", motor.ID);
-                strRotate = ini.Get("UIMMOTOR", strIndexName);
-                if (strRotate == null || strRotate.Length <= 0)
+                strValue = ini.Get("UIMMOTOR", strIndexName);
+                if (strValue == null || strValue.Length <= 0)
                     continue;
-                motor.m_bRotateAxis = Boolean.Parse(strRotate);
+                motor.m_bRotateAxis = Boolean.Parse(strValue);
                 
                 strIndexName = string.Format("MOTOR{0}_UNITPERROUND", motor.ID);
-                strRotate = ini.Get("UIMMOTOR", strIndexName);
-                if (strRotate != null && strRotate.Length > 0)
-                    motor.m_fUnitPerRound = float.Parse(strRotate);
+                strValue = ini.Get("UIMMOTOR", strIndexName);
+                if (strValue != null && strValue.Length > 0)
+                    motor.m_fUnitPerRound = float.Parse(strValue);
                
                 strIndexName = string.Format("MOTOR{0}_PULSEPERROUND", motor.ID);
-                strRotate = ini.Get("UIMMOTOR", strIndexName);
-                if (strRotate != null && strRotate.Length > 0)
-                    motor.m_fPulsePerRound = float.Parse(strRotate);
+                strValue = ini.Get("UIMMOTOR", strIndexName);
+                if (strValue != null && strValue.Length > 0)
+                    motor.m_fPulsePerRound = float.Parse(strValue);
 
                 strIndexName = string.Format("MOTOR{0}_MINSPEED", motor.ID);
-                strRotate = ini.Get("UIMMOTOR", strIndexName);
-                if (strRotate != null && strRotate.Length > 0)
-                    motor.m_nMinSpeed = int.Parse(strRotate);
+                strValue = ini.Get("UIMMOTOR", strIndexName);
+                if (strValue != null && strValue.Length > 0)
+                    motor.m_nMinSpeed = int.Parse(strValue);
 
                 strIndexName = string.Format("MOTOR{0}_MAXSPEED", motor.ID);
-                strRotate = ini.Get("UIMMOTOR", strIndexName);
-                if (strRotate != null && strRotate.Length > 0)
-                    motor.m_nMaxSpeed = int.Parse(strRotate);
+                strValue = ini.Get("UIMMOTOR", strIndexName);
+                if (strValue != null && strValue.Length > 0)
+                    motor.m_nMaxSpeed = int.Parse(strValue);
 
                 strIndexName = string.Format("MOTOR{0}_ACCTIME", motor.ID);
-                strRotate = ini.Get("UIMMOTOR", strIndexName);
-                if (strRotate != null && strRotate.Length > 0)
-                    motor.m_nAccelerateTimeMs = int.Parse(strRotate);
+                strValue = ini.Get("UIMMOTOR", strIndexName);
+                if (strValue != null && strValue.Length > 0)
+                    motor.m_nAccelerateTimeMs = int.Parse(strValue);
 
                 strIndexName = string.Format("MOTOR{0}_DECTIME", motor.ID);
-                strRotate = ini.Get("UIMMOTOR", strIndexName);
-                if (strRotate != null && strRotate.Length > 0)
-                    motor.m_nDecelerateTimeMs = int.Parse(strRotate);
+                strValue = ini.Get("UIMMOTOR", strIndexName);
+                if (strValue != null && strValue.Length > 0)
+                    motor.m_nDecelerateTimeMs = int.Parse(strValue);
 
                 strIndexName = string.Format("MOTOR{0}_HAVEHOME", motor.ID);
-                strRotate = ini.Get("UIMMOTOR", strIndexName);
-                if (strRotate != null && strRotate.Length > 0)
-                    motor.m_bEnableHome = Boolean.Parse(strRotate);
+                strValue = ini.Get("UIMMOTOR", strIndexName);
+                if (strValue != null && strValue.Length > 0)
+                    motor.m_bEnableHome = Boolean.Parse(strValue);
                 
                 strIndexName = string.Format("MOTOR{0}_HOMESPEED", motor.ID);
-                strRotate = ini.Get("UIMMOTOR", strIndexName);
-                if (strRotate != null && strRotate.Length > 0)
-                    motor.m_nHomeSpeed = int.Parse(strRotate);
+                strValue = ini.Get("UIMMOTOR", strIndexName);
+                if (strValue != null && strValue.Length > 0)
+                    motor.m_nHomeSpeed = int.Parse(strValue);
 
                 strIndexName = string.Format("MOTOR{0}_HOMEDIR", motor.ID);
-                strRotate = ini.Get("UIMMOTOR", strIndexName);
-                if (strRotate != null && strRotate.Length > 0)
-                    motor.m_bHomeDirNegative = Boolean.Parse(strRotate);
+                strValue = ini.Get("UIMMOTOR", strIndexName);
+                if (strValue != null && strValue.Length > 0)
+                    motor.m_bHomeDirNegative = Boolean.Parse(strValue);
             }
             return true;
         }

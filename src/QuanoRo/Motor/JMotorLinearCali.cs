@@ -138,18 +138,18 @@ namespace QuanoRo.Motor
 
         public override void SaveParam(JIniFile ini, string strKeyName)
         {
-            string strKyName = string.Format("COUNT");
+            string strKey = string.Format("COUNT");
             ini.SetValueF(strKeyName, "INVERTEROR", m_dInverErr);
             
-            strKyName = string.Format("COUNT");
-            ini.SetValueI(strKeyName, strKyName, ValueCount);
+            strKey = string.Format("COUNT");
+            ini.SetValueI(strKeyName, strKey, ValueCount);
 
             for (int i = 0; i < ValueCount; i++)
             {
-                strKyName = string.Format("STDVALUE_{0}", i);
-                ini.SetValueF(strKeyName, strKyName, (double)m_listStd[i]);
-                strKyName = string.Format("REALVALUE_{0}", i);
-                ini.SetValueF(strKeyName, strKyName, (double)m_listReal[i]);
+                strKey = string.Format("STDVALUE_{0}", i);
+                ini.SetValueF(strKeyName, strKey, (double)m_listStd[i]);
+                strKey = string.Format("REALVALUE_{0}", i);
+                ini.SetValueF(strKeyName, strKey, (double)m_listReal[i]);
             }
         }
 

@@ -6,7 +6,7 @@ using System.Threading;
 namespace QuanoRo.Motor.Uim
 {
     /// <summary>
-    /// Uiw系列电机的引用类
+    /// UIM系列电机的引用类
     /// </summary>
     public class Uim232
     {
@@ -105,13 +105,13 @@ namespace QuanoRo.Motor.Uim
                     if (UIM_GREG(m_nCommID, ref nSiteNum, ref ptr))
                     {
                         int nOffset = 0;
-                        int[] arry = new int[nSiteNum];
+                        int[] nSites = new int[nSiteNum];
                         for (int i = 0; i < nSiteNum; i++)
                         {
-                            arry[i] = (int)Marshal.PtrToStructure(new IntPtr(ptr.ToInt64() + nOffset), typeof(int));
+                            nSites[i] = (int)Marshal.PtrToStructure(new IntPtr(ptr.ToInt64() + nOffset), typeof(int));
                             nOffset += 4;
                         }
-                        return arry;
+                        return nSites;
                     }
                     else
                     {
