@@ -62,7 +62,7 @@ namespace QuanoRo
                 }
                 else
                 {
-                    buttonCW.Enabled = (true);
+                    buttonCW.Enabled = true;
                     buttonCCW.Enabled = true;
                 }
 
@@ -119,7 +119,6 @@ namespace QuanoRo
                 UpdateMotor();
                 UpdateCoor();
             }
-            return;
         }
 
         private double GetCurStep()

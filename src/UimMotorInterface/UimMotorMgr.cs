@@ -70,7 +70,7 @@ namespace UimMotorInterface
         }
         private void Com_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
-            if (m_portSerial != (SerialPort)sender)
+            if (m_portSerial != sender)
                 return;
             byte[] readBuffer = new byte[m_portSerial.BytesToRead];
             m_portSerial.Read(readBuffer, 0, readBuffer.Length);

@@ -138,10 +138,9 @@ namespace QuanoRo.Motor
 
         public override void SaveParam(JIniFile ini, string strKeyName)
         {
-            string strKey = string.Format("COUNT");
             ini.SetValueF(strKeyName, "INVERTEROR", m_dInverErr);
             
-            strKey = string.Format("COUNT");
+            string strKey = "COUNT";
             ini.SetValueI(strKeyName, strKey, ValueCount);
 
             for (int i = 0; i < ValueCount; i++)
@@ -160,7 +159,7 @@ namespace QuanoRo.Motor
             string str;
             string strValue = "";
             int cnt;
-            str = string.Format("COUNT");
+            str = "COUNT";
             strValue = ini.Get(strKeyName, str);
 
             if (strValue == null || strValue.Length <= 0)

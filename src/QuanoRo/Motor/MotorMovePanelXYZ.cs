@@ -313,7 +313,7 @@ namespace QuanoRo.Motor
 
         double GetCurStep()
         {
-            return m_dLastStep = (double)cqLabelTextBox1.ValueDouble;
+            return m_dLastStep = cqLabelTextBox1.ValueDouble;
         }
 
         private void MotorMovePanelXYZ_Load(object sender, EventArgs e)

@@ -60,11 +60,9 @@ namespace QuanoRo.Motor.Uim
 
         public void OnSensorNotify(IntPtr pt)
         {
-            SensorMSG data=new SensorMSG();
-            data = (SensorMSG)Marshal.PtrToStructure(pt, typeof(SensorMSG));
+            SensorMSG data = (SensorMSG)Marshal.PtrToStructure(pt, typeof(SensorMSG));
 
-            byte subType = data.subType;
-            switch (subType)
+            switch (data.subType)
             {
                 case MSG_SUBTYPE_FBK_S1L:
                 case MSG_SUBTYPE_FBK_S1H:
