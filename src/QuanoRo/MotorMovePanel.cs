@@ -398,20 +398,20 @@ namespace QuanoRo
         {
             double dStep = GetCurStep();
 
-            double[] iPos = { 100, 50,10, 5, 1, 0.5, 0.1, 0.05, 0.01, 0.005,0.001 };
+            double[] dSteps = { 100, 50,10, 5, 1, 0.5, 0.1, 0.05, 0.01, 0.005,0.001 };
 
-            for (int i = 0; i < iPos.Length; i++)
+            for (int i = 0; i < dSteps.Length; i++)
             {
-                if (dStep > iPos[i])
+                if (dStep > dSteps[i])
                 {
-                    dStep = iPos[i];
+                    dStep = dSteps[i];
                     break;
                 }
                 else
                 {
-                    if (i == (iPos.Length - 1))
+                    if (i == (dSteps.Length - 1))
                     {
-                        dStep = iPos[iPos.Length - 1];
+                        dStep = dSteps[dSteps.Length - 1];
                     }
                 }
             }
@@ -423,20 +423,20 @@ namespace QuanoRo
         {
             double dStep = GetCurStep();
 
-            double[] iPos = { 100,50,10, 5, 1, 0.5, 0.1, 0.05, 0.01,0.005,0.001 };
+            double[] dSteps = { 100,50,10, 5, 1, 0.5, 0.1, 0.05, 0.01,0.005,0.001 };
 
-            for (int i = iPos.Length - 1; i >= 0; --i)
+            for (int i = dSteps.Length - 1; i >= 0; --i)
             {
-                if (dStep < iPos[i])
+                if (dStep < dSteps[i])
                 {
-                    dStep = iPos[i];
+                    dStep = dSteps[i];
                     break;
                 }
                 else
                 {
                     if (i == 0)
                     {
-                        dStep = iPos[0];
+                        dStep = dSteps[0];
                     }
                 }
             }

@@ -265,50 +265,50 @@ namespace QuanoRo.Motor
 
         public void buttonPageDown()
         {
-            double d = GetCurStep();
-            double[] a = new double[] { 100, 50, 10, 5, 1, 0.5, 0.1, 0.05, 0.01, 0.005, 0.001 };
+            double dStep = GetCurStep();
+            double[] dSteps = new double[] { 100, 50, 10, 5, 1, 0.5, 0.1, 0.05, 0.01, 0.005, 0.001 };
 
-            for (int i = 0; i < a.Length; ++i)
+            for (int i = 0; i < dSteps.Length; ++i)
             {
-                if (d > a[i])
+                if (dStep > dSteps[i])
                 {
-                    d = a[i];
+                    dStep = dSteps[i];
                     break;
                 }
                 else
                 {
-                    if (i == a.Length - 1)
+                    if (i == dSteps.Length - 1)
                     {
-                        d = a[a.Length - 1];
+                        dStep = dSteps[dSteps.Length - 1];
                     }
                 }
             }
 
-            cqLabelTextBox1.EditText = d.ToString();
+            cqLabelTextBox1.EditText = dStep.ToString();
         }
 
         public void buttonPageUp()
         {
-            double d = GetCurStep();
-            double[] a = new double[] { 100, 50, 10, 5, 1, 0.5, 0.1, 0.05, 0.01, 0.005, 0.001 };
+            double dStep = GetCurStep();
+            double[] dSteps = new double[] { 100, 50, 10, 5, 1, 0.5, 0.1, 0.05, 0.01, 0.005, 0.001 };
 
-            for (int i = a.Length - 1; i >= 0; --i)
+            for (int i = dSteps.Length - 1; i >= 0; --i)
             {
-                if (d < a[i])
+                if (dStep < dSteps[i])
                 {
-                    d = a[i];
+                    dStep = dSteps[i];
                     break;
                 }
                 else
                 {
                     if (i == 0)
                     {
-                        d = a[0];
+                        dStep = dSteps[0];
                     }
                 }
             }
 
-            cqLabelTextBox1.EditText = d.ToString();
+            cqLabelTextBox1.EditText = dStep.ToString();
         }
 
         double GetCurStep()
