@@ -64,7 +64,7 @@ namespace Tests
         {
             TestAxis motorX = new TestAxis(0);
             FormMotorParamXY dlg = ShowXY(motorX, new TestAxis(1), null);
-            Button buttonCali = Dialogs.Find<Button>(dlg, "button1");
+            Button buttonCali = Dialogs.Find<Button>(dlg, "buttonCaliX");
 
             Dialogs.WhenShown(form => EditCali(form, new[] { new[] { "10", "10.2" }, new[] { "x", "1" }, new[] { "0", "0.1" } }, "buttonOK"),
                               () => buttonCali.PerformClick());

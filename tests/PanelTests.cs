@@ -46,7 +46,7 @@ namespace Tests
                 Dialogs.Find<Button>(panel, "buttonMoveToHome").PerformClick();
                 Assert.Equal(0, mgr.X);
                 Assert.Equal(0, mgr.Y);
-                Assert.False(Dialogs.Find<Button>(panel, "button1").Visible);
+                Assert.False(Dialogs.Find<Button>(panel, "buttonMoveToHomeX").Visible);
             }
         }
 
@@ -119,7 +119,7 @@ namespace Tests
                 Assert.False(Dialogs.Find<Button>(panel, "buttonHomeXY").Visible);
                 Assert.False(Dialogs.Find<Button>(panel, "buttonHomeX").Visible);
                 Assert.True(Dialogs.Find<Button>(panel, "buttonHomeY").Visible);
-                Assert.True(Dialogs.Find<Button>(panel, "button1").Visible);
+                Assert.True(Dialogs.Find<Button>(panel, "buttonMoveToHomeX").Visible);
 
                 Key(panel, Keys.Right);
                 Key(panel, Keys.Up);
@@ -128,7 +128,7 @@ namespace Tests
 
                 Dialogs.Find<Button>(panel, "buttonHomeY").PerformClick();
                 Key(panel, Keys.Down);
-                Dialogs.Find<Button>(panel, "button1").PerformClick();
+                Dialogs.Find<Button>(panel, "buttonMoveToHomeX").PerformClick();
                 Assert.Equal(new[] { "GoPos 3", "GoPos 0" }, motorX.m_listCalls.ToArray());
                 Assert.Equal(new[] { "GoHome", "GoPos -3" }, motorY.m_listCalls.ToArray());
                 Assert.Equal("-3.000", Dialogs.Find<TextBox>(panel, "textBox2").Text);

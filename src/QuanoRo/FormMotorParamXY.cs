@@ -18,8 +18,8 @@ namespace QuanoRo
 		private MotorParamEdit motorParamEdit2;
 		private Button buttonCancel;
 		private Button buttonOK;
-		private Button button1;
-		private Button button2;
+		private Button buttonCaliX;
+		private Button buttonCaliY;
 		private Button buttonMotorA;
 		private Button buttonMotorB;
 
@@ -87,8 +87,8 @@ namespace QuanoRo
 			buttonOK.Text = JLangFile.Str("IDOK", "OK");
 			buttonCancel.Text = JLangFile.Str("IDCANCEL", "Cancel");
 
-			button1.Text = JLangFile.Str("CALIBRATION", "Calibration") + " X";
-			button2.Text = JLangFile.Str("CALIBRATION", "Calibration") + " Y";
+			buttonCaliX.Text = JLangFile.Str("CALIBRATION", "Calibration") + " X";
+			buttonCaliY.Text = JLangFile.Str("CALIBRATION", "Calibration") + " Y";
 
 			buttonMotorA.Visible = m_motorA != null;
 			buttonMotorB.Visible = m_motorB != null;
@@ -110,7 +110,7 @@ namespace QuanoRo
 			}
 		}
 
-		private void button1_Click(object sender, EventArgs e)
+		private void buttonCaliX_Click(object sender, EventArgs e)
 		{
 			Motor.FormCaliMotor dlg = new Motor.FormCaliMotor();
 			dlg.Motor = MotorX;
@@ -134,7 +134,7 @@ namespace QuanoRo
 			dlg.Dispose();
 		}
 
-		private void button2_Click(object sender, EventArgs e)
+		private void buttonCaliY_Click(object sender, EventArgs e)
 		{
 			Motor.FormCaliMotor dlg = new Motor.FormCaliMotor();
 			dlg.Motor = MotorY;
@@ -169,7 +169,7 @@ namespace QuanoRo
 			}
 		}
 
-		private void button3_Click(object sender, EventArgs e)
+		private void buttonMotorB_Click(object sender, EventArgs e)
 		{
 			if(m_motorB != null)
 			{
@@ -195,8 +195,8 @@ namespace QuanoRo
 			this.motorParamEdit2 = new QuanoRo.MotorParamEdit();
 			this.buttonCancel = new System.Windows.Forms.Button();
 			this.buttonOK = new System.Windows.Forms.Button();
-			this.button1 = new System.Windows.Forms.Button();
-			this.button2 = new System.Windows.Forms.Button();
+			this.buttonCaliX = new System.Windows.Forms.Button();
+			this.buttonCaliY = new System.Windows.Forms.Button();
 			this.buttonMotorA = new System.Windows.Forms.Button();
 			this.buttonMotorB = new System.Windows.Forms.Button();
 			this.SuspendLayout();
@@ -242,25 +242,25 @@ namespace QuanoRo
 			this.buttonOK.UseVisualStyleBackColor = true;
 			this.buttonOK.Click += new System.EventHandler(this.buttonOK_Click);
 			// 
-			// button1
+			// buttonCaliX
 			// 
-			this.button1.Location = new System.Drawing.Point(627, 149);
-			this.button1.Name = "button1";
-			this.button1.Size = new System.Drawing.Size(115, 33);
-			this.button1.TabIndex = 52;
-			this.button1.Text = "Calibration X";
-			this.button1.UseVisualStyleBackColor = true;
-			this.button1.Click += new System.EventHandler(this.button1_Click);
+			this.buttonCaliX.Location = new System.Drawing.Point(627, 149);
+			this.buttonCaliX.Name = "buttonCaliX";
+			this.buttonCaliX.Size = new System.Drawing.Size(115, 33);
+			this.buttonCaliX.TabIndex = 52;
+			this.buttonCaliX.Text = "Calibration X";
+			this.buttonCaliX.UseVisualStyleBackColor = true;
+			this.buttonCaliX.Click += new System.EventHandler(this.buttonCaliX_Click);
 			// 
-			// button2
+			// buttonCaliY
 			// 
-			this.button2.Location = new System.Drawing.Point(627, 188);
-			this.button2.Name = "button2";
-			this.button2.Size = new System.Drawing.Size(115, 33);
-			this.button2.TabIndex = 53;
-			this.button2.Text = "Calibration Y";
-			this.button2.UseVisualStyleBackColor = true;
-			this.button2.Click += new System.EventHandler(this.button2_Click);
+			this.buttonCaliY.Location = new System.Drawing.Point(627, 188);
+			this.buttonCaliY.Name = "buttonCaliY";
+			this.buttonCaliY.Size = new System.Drawing.Size(115, 33);
+			this.buttonCaliY.TabIndex = 53;
+			this.buttonCaliY.Text = "Calibration Y";
+			this.buttonCaliY.UseVisualStyleBackColor = true;
+			this.buttonCaliY.Click += new System.EventHandler(this.buttonCaliY_Click);
 			// 
 			// buttonMotorA
 			// 
@@ -282,7 +282,7 @@ namespace QuanoRo
 			this.buttonMotorB.Text = "Motor B";
 			this.buttonMotorB.UseVisualStyleBackColor = true;
 			this.buttonMotorB.Visible = false;
-			this.buttonMotorB.Click += new System.EventHandler(this.button3_Click);
+			this.buttonMotorB.Click += new System.EventHandler(this.buttonMotorB_Click);
 			// 
 			// FormMotorParamXY
 			// 
@@ -291,8 +291,8 @@ namespace QuanoRo
 			this.ClientSize = new System.Drawing.Size(758, 480);
 			this.Controls.Add(this.buttonMotorB);
 			this.Controls.Add(this.buttonMotorA);
-			this.Controls.Add(this.button2);
-			this.Controls.Add(this.button1);
+			this.Controls.Add(this.buttonCaliY);
+			this.Controls.Add(this.buttonCaliX);
 			this.Controls.Add(this.buttonCancel);
 			this.Controls.Add(this.buttonOK);
 			this.Controls.Add(this.motorParamEdit2);

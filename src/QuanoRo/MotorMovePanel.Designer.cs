@@ -44,8 +44,8 @@ namespace QuanoRo
             this.label2 = new System.Windows.Forms.Label();
             this.buttonHomeXY = new System.Windows.Forms.Button();
             this.buttonMoveToHome = new System.Windows.Forms.Button();
-            this.button1 = new System.Windows.Forms.Button();
-            this.button2 = new System.Windows.Forms.Button();
+            this.buttonMoveToHomeX = new System.Windows.Forms.Button();
+            this.buttonMoveToHomeY = new System.Windows.Forms.Button();
             this.buttonYUP = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
@@ -194,27 +194,27 @@ namespace QuanoRo
             this.buttonMoveToHome.UseVisualStyleBackColor = true;
             this.buttonMoveToHome.Click += new System.EventHandler(this.buttonMoveToHome_Click);
             // 
-            // button1
+            // buttonMoveToHomeX
             // 
-            this.button1.Location = new System.Drawing.Point(6, 152);
-            this.button1.Margin = new System.Windows.Forms.Padding(6);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(180, 61);
-            this.button1.TabIndex = 21;
-            this.button1.Text = "Go Home X";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.buttonMoveToHomeX.Location = new System.Drawing.Point(6, 152);
+            this.buttonMoveToHomeX.Margin = new System.Windows.Forms.Padding(6);
+            this.buttonMoveToHomeX.Name = "buttonMoveToHomeX";
+            this.buttonMoveToHomeX.Size = new System.Drawing.Size(180, 61);
+            this.buttonMoveToHomeX.TabIndex = 21;
+            this.buttonMoveToHomeX.Text = "Go Home X";
+            this.buttonMoveToHomeX.UseVisualStyleBackColor = true;
+            this.buttonMoveToHomeX.Click += new System.EventHandler(this.buttonMoveToHomeX_Click);
             // 
-            // button2
+            // buttonMoveToHomeY
             // 
-            this.button2.Location = new System.Drawing.Point(6, 216);
-            this.button2.Margin = new System.Windows.Forms.Padding(6);
-            this.button2.Name = "button2";
-            this.button2.Size = new System.Drawing.Size(180, 61);
-            this.button2.TabIndex = 22;
-            this.button2.Text = "Go Home Y";
-            this.button2.UseVisualStyleBackColor = true;
-            this.button2.Click += new System.EventHandler(this.button2_Click);
+            this.buttonMoveToHomeY.Location = new System.Drawing.Point(6, 216);
+            this.buttonMoveToHomeY.Margin = new System.Windows.Forms.Padding(6);
+            this.buttonMoveToHomeY.Name = "buttonMoveToHomeY";
+            this.buttonMoveToHomeY.Size = new System.Drawing.Size(180, 61);
+            this.buttonMoveToHomeY.TabIndex = 22;
+            this.buttonMoveToHomeY.Text = "Go Home Y";
+            this.buttonMoveToHomeY.UseVisualStyleBackColor = true;
+            this.buttonMoveToHomeY.Click += new System.EventHandler(this.buttonMoveToHomeY_Click);
             // 
             // buttonYUP
             // 
@@ -231,8 +231,8 @@ namespace QuanoRo
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(12F, 24F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this.button2);
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.buttonMoveToHomeY);
+            this.Controls.Add(this.buttonMoveToHomeX);
             this.Controls.Add(this.buttonMoveToHome);
             this.Controls.Add(this.buttonHomeXY);
             this.Controls.Add(this.textBox2);
@@ -269,7 +269,7 @@ namespace QuanoRo
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Button buttonHomeXY;
         private System.Windows.Forms.Button buttonMoveToHome;
-        private System.Windows.Forms.Button button1;
-        private System.Windows.Forms.Button button2;
+        private System.Windows.Forms.Button buttonMoveToHomeX;
+        private System.Windows.Forms.Button buttonMoveToHomeY;
     }
 }

@@ -194,7 +194,7 @@ namespace QuanoRo
                 buttonXUP.Visible = true;
                 label1.Visible    = true;
                 textBox1.Visible  = true;
-                button1.Visible   = true;
+                buttonMoveToHomeX.Visible   = true;
             }
             else
             {
@@ -203,7 +203,7 @@ namespace QuanoRo
                 buttonXUP.Visible  = false;
                 label1.Visible     = false;
                 textBox1.Visible   = false;
-                button1.Visible    = false;
+                buttonMoveToHomeX.Visible    = false;
             }
 
             if (MotorY != null)
@@ -226,7 +226,7 @@ namespace QuanoRo
                 label2.Visible    = true;
                 textBox2.Visible  = true;
 
-                button2.Visible = true;
+                buttonMoveToHomeY.Visible = true;
             }
             else
             {
@@ -236,7 +236,7 @@ namespace QuanoRo
                 label2.Visible     = false;
                 textBox2.Visible   = false;
 
-                button2.Visible = false;
+                buttonMoveToHomeY.Visible = false;
             }
 
             if(m_motorMgr != null &&m_motorMgr.IsMotorXYCanMoveTogether() && (!DisMoveTogether))
@@ -246,8 +246,8 @@ namespace QuanoRo
                 buttonHomeX.Visible      = false;
                 buttonHomeY.Visible      = false;
 
-                button1.Visible = false;
-                button2.Visible = false;
+                buttonMoveToHomeX.Visible = false;
+                buttonMoveToHomeY.Visible = false;
 
                 buttonMoveToHome.Visible = true;
 
@@ -289,8 +289,8 @@ namespace QuanoRo
 
             buttonMoveToHome.Text = LorroviaTool.JLangFile.Str("MOVETOHOME", "Go home");
 
-            this.button1.Text = LorroviaTool.JLangFile.Str("MOVETOHOME", "Go home") + " X";
-            this.button2.Text = LorroviaTool.JLangFile.Str("MOVETOHOME", "Go home") + " Y";
+            this.buttonMoveToHomeX.Text = LorroviaTool.JLangFile.Str("MOVETOHOME", "Go home") + " X";
+            this.buttonMoveToHomeY.Text = LorroviaTool.JLangFile.Str("MOVETOHOME", "Go home") + " Y";
 
             bool bAngle = false;
             if (MotorX != null)
@@ -657,7 +657,7 @@ namespace QuanoRo
             }      
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void buttonMoveToHomeX_Click(object sender, EventArgs e)
         {
            
             if (MotorX != null)
@@ -675,7 +675,7 @@ namespace QuanoRo
             }            
         }
 
-        private void button2_Click(object sender, EventArgs e)
+        private void buttonMoveToHomeY_Click(object sender, EventArgs e)
         {
             
             if (MotorY != null)
