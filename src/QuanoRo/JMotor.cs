@@ -31,7 +31,7 @@ namespace QuanoRo
         public const int MOTOR_ID_Y2 = 11;                  //Y 光栅尺
 
         /// <summary>
-        /// Values for MotorType; the shown code only stores them.
+        /// Values for MotorType; this library only stores them.
         /// </summary>
         public const int MOTOR_TYPE_HIWINLMSP_X1 = 1;       //直线电机
         public const int MOTOR_MOONS = 2;                   //步进电机
@@ -75,7 +75,7 @@ namespace QuanoRo
         /// </summary>
         private double m_dCurCoor;          //当前坐标
         /// <summary>
-        /// Kept separately from m_dCurCoor; the base code never derives one from the other.
+        /// Kept separately from m_dCurCoor; the base class never derives one from the other.
         /// </summary>
         private int m_nCurPulseCoor;        //当前坐标对应的驱动器坐标
         private double m_dMinSpeed = 1;         //最小速度
